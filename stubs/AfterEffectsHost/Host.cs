@@ -14,6 +14,13 @@ using Item8 = Adobe.AfterFX.AEGP_ItemSuite8;
 using Layer6 = Adobe.AfterFX.AEGP_LayerSuite6;
 using Layer7 = Adobe.AfterFX.AEGP_LayerSuite7;
 using Light2 = Adobe.AfterFX.AEGP_LightSuite2;
+using Foot4 = Adobe.AfterFX.AEGP_FootageSuite4;
+using Foot5 = Adobe.AfterFX.AEGP_FootageSuite5;
+using Stream4 = Adobe.AfterFX.AEGP_StreamSuite4;
+using Key3 = Adobe.AfterFX.AEGP_KeyframeSuite3;
+using Key4 = Adobe.AfterFX.AEGP_KeyframeSuite4;
+using Marker2 = Adobe.AfterFX.AEGP_MarkerSuite2;
+using Text1 = Adobe.AfterFX.AEGP_TextDocumentSuite1;
 
 namespace AfterEffectsHost
 {
@@ -54,6 +61,7 @@ namespace AfterEffectsHost
             public Layer Parent;
             public byte Label;
             public AEGP_LightType LightType = AEGP_LightType.AEGP_LightType_PARALLEL;
+            public Dictionary<AEGP_LayerStream, Stream> Streams = new Dictionary<AEGP_LayerStream, Stream>();
         }
 
         class Mem { public IntPtr Ptr; public int Size; }
@@ -146,6 +154,55 @@ namespace AfterEffectsHost
                     new Layer7.AEGP_SetLayerLabelHandler(SetLayerLabel) };
                 case "AEGP Light Suite 2": return new Delegate[] {
                     new Light2.AEGP_GetLightTypeHandler(GetLightType), new Light2.AEGP_SetLightTypeHandler(SetLightType) };
+                case "AEGP Footage Suite 4": return new Delegate[] {
+                    new Foot4.AEGP_GetMainFootageFromItemHandle(GetMainFootageFromItem), new Foot4.AEGP_GetProxyFootageFromItemHandle(GetProxyFootageFromItem),
+                    new Foot4.AEGP_GetFootageNumFilesHandle(GetFootageNumFiles), new Foot4.AEGP_GetFootagePathHandle(GetFootagePath4),
+                    new Foot4.AEGP_GetFootageUnicodePathHandle(GetFootageUnicodePath), null, new Foot4.AEGP_NewFootageHandle(NewFootage4),
+                    new Foot4.AEGP_AddFootageToProjectHandle(AddFootageToProject), null, null, new Foot4.AEGP_DisposeFootageHandle(DisposeFootage), null, null,
+                    new Foot4.AEGP_GetFootageLayerKeyHandler(GetFootageLayerKey), new Foot4.AEGP_NewPlaceholderFootageHandler(NewPlaceholderFootage),
+                    new Foot4.AEGP_NewPlaceholderFootageWithPathHandler(NewPlaceholderFootageWithPath4), new Foot4.AEGP_NewSolidFootageHandler(NewSolidFootage),
+                    new Foot4.AEGP_GetSolidFootageColorHandler(GetSolidFootageColor), new Foot4.AEGP_SetSolidFootageColorHandler(SetSolidFootageColor),
+                    new Foot4.AEGP_SetSolidFootageDimensionsHandler(SetSolidFootageDimensions), null, null };
+                case "AEGP Footage Suite 5": return new Delegate[] {
+                    new Foot5.AEGP_GetMainFootageFromItemHandle(GetMainFootageFromItem), new Foot5.AEGP_GetProxyFootageFromItemHandle(GetProxyFootageFromItem),
+                    new Foot5.AEGP_GetFootageNumFilesHandle(GetFootageNumFiles), new Foot5.AEGP_GetFootagePathHandle(GetFootagePath5),
+                    null, new Foot5.AEGP_NewFootageHandle(NewFootage5),
+                    new Foot5.AEGP_AddFootageToProjectHandle(AddFootageToProject), null, null, new Foot5.AEGP_DisposeFootageHandle(DisposeFootage), null, null,
+                    new Foot5.AEGP_GetFootageLayerKeyHandler(GetFootageLayerKey), new Foot5.AEGP_NewPlaceholderFootageHandler(NewPlaceholderFootage),
+                    new Foot5.AEGP_NewPlaceholderFootageWithPathHandler(NewPlaceholderFootageWithPath), new Foot5.AEGP_NewSolidFootageHandler(NewSolidFootage),
+                    new Foot5.AEGP_GetSolidFootageColorHandler(GetSolidFootageColor), new Foot5.AEGP_SetSolidFootageColorHandler(SetSolidFootageColor),
+                    new Foot5.AEGP_SetSolidFootageDimensionsHandler(SetSolidFootageDimensions), null, null };
+                case "AEGP Stream Suite 4": return new Delegate[] {
+                    new Stream4.AEGP_IsStreamLegalHandler(IsStreamLegal), new Stream4.AEGP_CanVaryOverTimeHandler(CanVaryOverTime), null,
+                    new Stream4.AEGP_GetNewLayerStreamHandler(GetNewLayerStream), new Stream4.AEGP_GetEffectNumParamStreamsHandler(GetEffectNumParamStreams),
+                    new Stream4.AEGP_GetNewEffectStreamByIndexHandler(GetNewEffectStreamByIndex), null, new Stream4.AEGP_DisposeStreamHandler(DisposeStream),
+                    new Stream4.AEGP_GetStreamNameHandler(GetStreamName), null, null, null, new Stream4.AEGP_GetStreamTypeHandler(GetStreamType),
+                    new Stream4.AEGP_GetNewStreamValueHandler(GetNewStreamValue), new Stream4.AEGP_DisposeStreamValueHandler(DisposeStreamValue),
+                    new Stream4.AEGP_SetStreamValueHandler(SetStreamValue), new Stream4.AEGP_GetLayerStreamValueHandler(GetLayerStreamValue),
+                    null, null, null, null, null };
+                case "AEGP Keyframe Suite 3": return new Delegate[] {
+                    new Key3.AEGP_GetStreamNumKFsHandler(GetStreamNumKFs), new Key3.AEGP_GetKeyframeTimeHandler(GetKeyframeTime),
+                    new Key3.AEGP_InsertKeyframeHandler(InsertKeyframe), new Key3.AEGP_DeleteKeyframeHandler(DeleteKeyframe),
+                    new Key3.AEGP_GetNewKeyframeValueHandler(GetNewKeyframeValue3), new Key3.AEGP_SetKeyframeValueHandler(SetKeyframeValue3),
+                    null, null, null, null, null, null,
+                    new Key3.AEGP_GetKeyframeFlagsHandler(GetKeyframeFlags), new Key3.AEGP_SetKeyframeFlagHandler(SetKeyframeFlag),
+                    new Key3.AEGP_GetKeyframeInterpolationHandler(GetKeyframeInterpolation), new Key3.AEGP_SetKeyframeInterpolationHandler(SetKeyframeInterpolation),
+                    new Key3.AEGP_StartAddKeyframesHandler(StartAddKeyframes), new Key3.AEGP_AddKeyframesHandler(AddKeyframes),
+                    new Key3.AEGP_SetAddKeyframeHandler(SetAddKeyframe3), new Key3.AEGP_EndAddKeyframesHandler(EndAddKeyframes) };
+                case "AEGP Keyframe Suite 4": return new Delegate[] {
+                    new Key4.AEGP_GetStreamNumKFsHandler(GetStreamNumKFs), new Key4.AEGP_GetKeyframeTimeHandler(GetKeyframeTime),
+                    new Key4.AEGP_InsertKeyframeHandler(InsertKeyframe), new Key4.AEGP_DeleteKeyframeHandler(DeleteKeyframe),
+                    new Key4.AEGP_GetNewKeyframeValueHandler(GetNewKeyframeValue), new Key4.AEGP_SetKeyframeValueHandler(SetKeyframeValue),
+                    null, null, null, null, null, null, null, null, null, null,
+                    new Key4.AEGP_StartAddKeyframesHandler(StartAddKeyframes), new Key4.AEGP_AddKeyframesHandler(AddKeyframes),
+                    new Key4.AEGP_SetAddKeyframeHandler(SetAddKeyframe), new Key4.AEGP_EndAddKeyframesHandler(EndAddKeyframes) };
+                case "AEGP Marker Suite 2": return new Delegate[] {
+                    new Marker2.AEGP_NewMarkerHandler(NewMarker), new Marker2.AEGP_DisposeMarkerHandler(DisposeMarker), null, null, null,
+                    new Marker2.AEGP_GetMarkerStringHandler(GetMarkerString), new Marker2.AEGP_SetMarkerStringHandler(SetMarkerString),
+                    null, null, null, null, null,
+                    new Marker2.AEGP_SetMarkerDurationHandler(SetMarkerDuration), new Marker2.AEGP_GetMarkerDurationHandler(GetMarkerDuration) };
+                case "AEGP Text Document Suite 1": return new Delegate[] {
+                    new Text1.AEGP_GetNewTextHandler(GetNewText), new Text1.AEGP_SetTextHandler(SetText) };
                 default: return null;
             }
         }
@@ -184,17 +241,19 @@ namespace AfterEffectsHost
         }
 
         /// <summary>Reads a value off the host's object behind a handle; A_Err_PARAMETER for a handle it doesn't hold.</summary>
-        int Read<T, V>(IntPtr h, Func<T, V> read, out V value) where T : class
+        int Read<T, V>(IntPtr h, Func<T, V> read, out V value) where T : class => Read(Get<T>(h), read, out value);
+
+        int Read<T, V>(T o, Func<T, V> read, out V value) where T : class
         {
-            T o = Get<T>(h);
             value = o == null ? default : read(o);
             return o == null ? PARAMETER : NONE;
         }
 
         /// <summary>Changes the host's object behind a handle; A_Err_PARAMETER for a handle it doesn't hold.</summary>
-        int Edit<T>(IntPtr h, Action<T> edit) where T : class
+        int Edit<T>(IntPtr h, Action<T> edit) where T : class => Edit(Get<T>(h), edit);
+
+        int Edit<T>(T o, Action<T> edit) where T : class
         {
-            T o = Get<T>(h);
             if (o == null) return PARAMETER;
             edit(o);
             return NONE;
@@ -421,19 +480,7 @@ namespace AfterEffectsHost
 
         Layer Light(IntPtr layerH) => Get<Layer>(layerH)?.Type == AEGP_ObjectType.AEGP_ObjectType_LIGHT ? Get<Layer>(layerH) : null;
 
-        int GetLightType(IntPtr layerH, out AEGP_LightType type)
-        {
-            Layer light = Light(layerH);
-            type = light == null ? AEGP_LightType.AEGP_LightType_NONE : light.LightType;
-            return light == null ? PARAMETER : NONE;
-        }
-
-        int SetLightType(IntPtr layerH, AEGP_LightType type)
-        {
-            Layer light = Light(layerH);
-            if (light == null) return PARAMETER;
-            light.LightType = type;
-            return NONE;
-        }
+        int GetLightType(IntPtr layerH, out AEGP_LightType type) => Read(Light(layerH), (Layer l) => l.LightType, out type);
+        int SetLightType(IntPtr layerH, AEGP_LightType type) => Edit(Light(layerH), (Layer l) => l.LightType = type);
     }
 }
