@@ -3,6 +3,7 @@ namespace Adobe.AfterFX
     using System;
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
+    using System.Text;
 
     /// <summary>
     /// Union of every value a stream can hold: all fields start at offset 0, so exactly one is
@@ -411,12 +412,11 @@ namespace Adobe.AfterFX
         public delegate int AEIO_GetInSpecInfoHandler(IntPtr basic_dataP, IntPtr inH, IntPtr verbiageP);
 
         /// <summary>
-        /// mime_type_sizeL gives the capacity of the buffer behind mime_typeZ; the string is
-        /// marshalled in without an out buffer, so nothing written to it by the callee returns to
-        /// managed code.
+        /// mime_type_sizeL gives the capacity of the caller's buffer behind mime_typeZ, which the
+        /// module fills with its MIME type.
         /// </summary>
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-        public delegate int AEIO_GetMimeTypeHandler(IntPtr basic_dataP, IntPtr outH, int mime_type_sizeL, string mime_typeZ);
+        public delegate int AEIO_GetMimeTypeHandler(IntPtr basic_dataP, IntPtr outH, int mime_type_sizeL, StringBuilder mime_typeZ);
 
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
         public delegate int AEIO_IdleHandler(IntPtr basic_dataP, int sig, IntPtr idle_flags0);
@@ -498,7 +498,7 @@ namespace Adobe.AfterFX
 
         public delegate int AEIO_GetInSpecInfoHandler(IntPtr basic_dataP, IntPtr inH, IntPtr verbiageP);
 
-        public delegate int AEIO_GetMimeTypeHandler(IntPtr basic_dataP, IntPtr outH, int mime_type_sizeL, string mime_typeZ);
+        public delegate int AEIO_GetMimeTypeHandler(IntPtr basic_dataP, IntPtr outH, int mime_type_sizeL, StringBuilder mime_typeZ);
 
         public delegate int AEIO_IdleHandler(IntPtr basic_dataP, IntPtr sig, IntPtr idle_flags0);
 

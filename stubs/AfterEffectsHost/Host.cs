@@ -21,6 +21,12 @@ using Key3 = Adobe.AfterFX.AEGP_KeyframeSuite3;
 using Key4 = Adobe.AfterFX.AEGP_KeyframeSuite4;
 using Marker2 = Adobe.AfterFX.AEGP_MarkerSuite2;
 using Text1 = Adobe.AfterFX.AEGP_TextDocumentSuite1;
+using Register4 = Adobe.AfterFX.AEGP_RegisterSuite4;
+using Register5 = Adobe.AfterFX.AEGP_RegisterSuite5;
+using Utility3 = Adobe.AfterFX.AEGP_UtilitySuite3;
+using Utility5 = Adobe.AfterFX.AEGP_UtilitySuite5;
+using App3 = Adobe.AfterFX.PF_AppSuite3;
+using App4 = Adobe.AfterFX.PF_AppSuite4;
 
 namespace AfterEffectsHost
 {
@@ -86,12 +92,12 @@ namespace AfterEffectsHost
             if (tables.TryGetValue(key, out IntPtr table))
                 return table;
             Delegate[] slots = Slots(name, version);
-            if (slots == null)
+            IntPtr[] pointers = key == "PF ANSI Suite 1" ? AnsiSlots() : slots?.Select(d => d == null ? IntPtr.Zero : Marshal.GetFunctionPointerForDelegate(d)).ToArray();
+            if (pointers == null)
                 return IntPtr.Zero;
-            table = Marshal.AllocHGlobal(IntPtr.Size * slots.Length);
-            for (int i = 0; i < slots.Length; i++)
-                Marshal.WriteIntPtr(table, i * IntPtr.Size, slots[i] == null ? IntPtr.Zero : Marshal.GetFunctionPointerForDelegate(slots[i]));
-            kept.AddRange(slots);
+            table = Marshal.AllocHGlobal(IntPtr.Size * pointers.Length);
+            Marshal.Copy(pointers, 0, table, pointers.Length);
+            kept.AddRange(slots ?? new Delegate[0]);
             tables[key] = table;
             return table;
         }
@@ -203,6 +209,30 @@ namespace AfterEffectsHost
                     new Marker2.AEGP_SetMarkerDurationHandler(SetMarkerDuration), new Marker2.AEGP_GetMarkerDurationHandler(GetMarkerDuration) };
                 case "AEGP Text Document Suite 1": return new Delegate[] {
                     new Text1.AEGP_GetNewTextHandler(GetNewText), new Text1.AEGP_SetTextHandler(SetText) };
+                case "AEGP Register Suite 4": return new Delegate[] {
+                    new Register4.AEGP_RegisterCommandHookHandler(RegisterCommandHook4), new Register4.AEGP_RegisterUpdateMenuHookHandler(RegisterUpdateMenuHook4),
+                    null, null, null, null, null, new Register4.AEGP_RegisterIOHandler(RegisterIO4), null, null, null, null };
+                case "AEGP Register Suite 5": return new Delegate[] {
+                    new Register5.AEGP_RegisterCommandHookHandler(RegisterCommandHook5), new Register5.AEGP_RegisterUpdateMenuHookHandler(RegisterUpdateMenuHook5),
+                    null, null, null, null, null, new Register5.AEGP_RegisterIOHandler(RegisterIO5), null, null, null, null };
+                case "AEGP Utility Suite 3": return new Delegate[] {
+                    new Utility3.AEGP_ReportInfoHandler(ReportInfo), null, null, null, null, null, null,
+                    new Utility3.AEGP_RegisterWithAEGPHandler(RegisterWithAEGP), new Utility3.AEGP_GetMainHWNDHandler(GetMainHWND),
+                    new Utility3.AEGP_ShowHideAllFloatersHandler(ShowHideAllFloaters), new Utility3.AEGP_PaintPalGetForeColorHandler(PaintPalGetForeColor),
+                    new Utility3.AEGP_AEGP_PaintPalGetBackColorHandler(PaintPalGetBackColor), null, null,
+                    new Utility3.AEGP_AEGP_CharPalGetFillColorHandler(CharPalGetFillColor), null, null, null, null, null, null, null, null, null, null };
+                case "AEGP Utility Suite 5": return new Delegate[] {
+                    new Utility5.AEGP_ReportInfoHandler(ReportInfo), null, null, null, null, null,
+                    new Utility5.AEGP_StartUndoGroupHandler(StartUndoGroup), new Utility5.AEGP_EndUndoGroupHandler(EndUndoGroup),
+                    new Utility5.AEGP_RegisterWithAEGPHandler(RegisterWithAEGP), new Utility5.AEGP_GetMainHWNDHandler(GetMainHWND),
+                    new Utility5.AEGP_ShowHideAllFloatersHandler(ShowHideAllFloaters), new Utility5.AEGP_PaintPalGetForeColorHandler(PaintPalGetForeColor),
+                    new Utility5.AEGP_PaintPalGetBackColorHandler(PaintPalGetBackColor), null, null,
+                    new Utility5.AEGP_CharPalGetFillColorHandler(CharPalGetFillColor), null, null, null, null, null, null, null, null, null, null,
+                    new Utility5.AEGP_IsScriptingAvailableHandler(IsScriptingAvailable), new Utility5.AEGP_ExecuteScriptHandler(ExecuteScript), null, null, null };
+                case "PF AE App Suite 3": return new Delegate[] {
+                    new App3.PF_AppGetBgColorHandler(AppGetBgColor), new App3.PF_AppGetColorHandler(AppGetColor), null, null, null, null, null, null, null, null, null };
+                case "PF AE App Suite 4": return new Delegate[] {
+                    new App4.PF_AppGetBgColorHandler(AppGetBgColor), new App4.PF_AppGetColorHandler(AppGetColor), null, null, null, null, null, null, null, null, null };
                 default: return null;
             }
         }
@@ -347,6 +377,11 @@ namespace AfterEffectsHost
             project.Items.Remove(item);
             handles.Remove(item.H);
             if (active == item) active = null;
+            if (item is ImportedItem imported)
+            {
+                imported.Module.Dispose(imported.InSpec);
+                handles.Remove(imported.InSpec);
+            }
         }
 
         int CreateNewFolder(string name, IntPtr parentH, out IntPtr folderH)
