@@ -110,11 +110,7 @@ namespace AfterEffectsHost
             return Read(footageH, (Footage f) => f.Files.Count, out files);
         }
 
-        string FramePath(IntPtr footageH, int frame)
-        {
-            Footage footage = Get<Footage>(footageH);
-            return footage != null && frame >= 0 && frame < footage.Files.Count ? footage.Files[frame] : null;
-        }
+        string FramePath(IntPtr footageH, int frame) => At(Get<Footage>(footageH)?.Files, frame);
 
         int GetFootagePath4(IntPtr footageH, int frame, int fileIndex, out StringBuilder path) => Read(FramePath(footageH, frame), f => new StringBuilder(f), out path);
         int GetFootagePath5(IntPtr footageH, int frame, int fileIndex, out IntPtr pathH) => Read(FramePath(footageH, frame), NewText, out pathH);

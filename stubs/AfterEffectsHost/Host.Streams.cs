@@ -95,12 +95,7 @@ namespace AfterEffectsHost
         int GetEffectNumParamStreams(IntPtr effectH, out int count) => Read(effectH, (Effect e) => e.Params.Count, out count);
 
         int GetNewEffectStreamByIndex(int pluginID, IntPtr effectH, int index, out IntPtr streamH)
-        {
-            Effect effect = Get<Effect>(effectH);
-            bool found = effect != null && index >= 0 && index < effect.Params.Count;
-            streamH = found ? NewHandle(effect.Params[index]) : IntPtr.Zero;
-            return found ? NONE : PARAMETER;
-        }
+            => Read(At(Get<Effect>(effectH)?.Params, index), NewHandle, out streamH);
 
         int DisposeStream(IntPtr streamH) => Edit(streamH, (Stream s) => handles.Remove(streamH));
         int GetStreamName(int pluginID, IntPtr streamH, bool forceEnglish, out IntPtr nameH) => Read(streamH, (Stream s) => NewText(s.Name), out nameH);
@@ -131,11 +126,7 @@ namespace AfterEffectsHost
 
         // Keyframes
 
-        Key KeyOf(IntPtr streamH, int index)
-        {
-            Stream stream = Get<Stream>(streamH);
-            return stream != null && index >= 0 && index < stream.Keys.Count ? stream.Keys[index] : null;
-        }
+        Key KeyOf(IntPtr streamH, int index) => At(Get<Stream>(streamH)?.Keys, index);
 
         /// <summary>Puts a keyframe in time order; one already at that time is kept and its index given.</summary>
         static int Insert(Stream stream, A_Time time, AEGP_StreamVal2 value)
@@ -200,11 +191,7 @@ namespace AfterEffectsHost
             return Read(batchH, (Batch b) => { b.Keys.Add(new Key { Time = at, Value = ValueAt(b.Stream, at) }); return b.Keys.Count - 1; }, out index);
         }
 
-        Key BatchKey(IntPtr batchH, int index)
-        {
-            Batch batch = Get<Batch>(batchH);
-            return batch != null && index >= 0 && index < batch.Keys.Count ? batch.Keys[index] : null;
-        }
+        Key BatchKey(IntPtr batchH, int index) => At(Get<Batch>(batchH)?.Keys, index);
 
         int SetAddKeyframe(IntPtr batchH, int index, ref AEGP_StreamValue2 value)
         {

@@ -279,6 +279,9 @@ namespace AfterEffectsHost
             return o == null ? PARAMETER : NONE;
         }
 
+        /// <summary>The list's entry at an index; null for no list or an index out of range.</summary>
+        static T At<T>(List<T> list, int index) where T : class => list != null && index >= 0 && index < list.Count ? list[index] : null;
+
         /// <summary>Changes the host's object behind a handle; A_Err_PARAMETER for a handle it doesn't hold.</summary>
         int Edit<T>(IntPtr h, Action<T> edit) where T : class => Edit(Get<T>(h), edit);
 
@@ -417,20 +420,9 @@ namespace AfterEffectsHost
 
         int GetCompNumLayers(IntPtr compH, out int count) => Read(compH, (Comp c) => c.Layers.Count, out count);
 
-        int GetCompLayerByIndex(IntPtr compH, int index, out IntPtr layerH)
-        {
-            Comp comp = Get<Comp>(compH);
-            bool found = comp != null && index >= 0 && index < comp.Layers.Count;
-            layerH = found ? comp.Layers[index].H : IntPtr.Zero;
-            return found ? NONE : PARAMETER;
-        }
+        int GetCompLayerByIndex(IntPtr compH, int index, out IntPtr layerH) => Read(At(Get<Comp>(compH)?.Layers, index), l => l.H, out layerH);
 
-        int GetLayerFromLayerID(IntPtr compH, int id, out IntPtr layerH)
-        {
-            Layer layer = Get<Comp>(compH)?.Layers.FirstOrDefault(l => l.ID == id);
-            layerH = layer == null ? IntPtr.Zero : layer.H;
-            return layer == null ? PARAMETER : NONE;
-        }
+        int GetLayerFromLayerID(IntPtr compH, int id, out IntPtr layerH) => Read(Get<Comp>(compH)?.Layers.FirstOrDefault(l => l.ID == id), l => l.H, out layerH);
 
         int GetLayerIndex(IntPtr layerH, out int index) => Read(layerH, (Layer l) => l.Comp.Layers.IndexOf(l), out index);
         int GetLayerSourceItem(IntPtr layerH, out IntPtr itemH) => Read(layerH, (Layer l) => l.Source == null ? IntPtr.Zero : l.Source.H, out itemH);
