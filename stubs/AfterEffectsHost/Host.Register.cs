@@ -54,7 +54,7 @@ namespace AfterEffectsHost
         /// <summary>The interface colour for each PF_App_ColorType but NONE, in that order.</summary>
         public PF_App_Color[] Colors = Enumerable.Range(1, 10).Select(i => new PF_App_Color { red = (ushort)(i * 0x1000), green = (ushort)(i * 0x1100), blue = (ushort)(i * 0x1200) }).ToArray();
 
-        IntPtr PluginRefcon(int pluginID) => pluginID > 0 && pluginID <= plugins.Count ? plugins[pluginID - 1].Refcon : IntPtr.Zero;
+        IntPtr PluginRefcon(int pluginID) => At(plugins, pluginID - 1)?.Refcon ?? IntPtr.Zero;
 
         // Hooks
 
@@ -67,16 +67,12 @@ namespace AfterEffectsHost
         int KeepHook(Hook hook) { hooks.Add(hook); return NONE; }
 
         int RegisterUpdateMenuHook4(int pluginID, AEGP_RegisterSuite4.AEGP_UpdateMenuHook hook, IntPtr refcon)
-        {
-            menuHooks.Add(new MenuHook { PluginID = pluginID, Call = hook.Invoke, Refcon = refcon });
-            return NONE;
-        }
+            => KeepMenuHook(new MenuHook { PluginID = pluginID, Call = hook.Invoke, Refcon = refcon });
 
         int RegisterUpdateMenuHook5(int pluginID, AEGP_RegisterSuite5.AEGP_UpdateMenuHook hook, IntPtr refcon)
-        {
-            menuHooks.Add(new MenuHook { PluginID = pluginID, Call = hook.Invoke, Refcon = refcon });
-            return NONE;
-        }
+            => KeepMenuHook(new MenuHook { PluginID = pluginID, Call = hook.Invoke, Refcon = refcon });
+
+        int KeepMenuHook(MenuHook hook) { menuHooks.Add(hook); return NONE; }
 
         /// <summary>Host action: a command, with its hooks before and after the host's own handling; whether a hook handled it.</summary>
         public bool DoCommand(int command)
@@ -188,12 +184,7 @@ namespace AfterEffectsHost
             return NONE;
         }
 
-        int ReportInfo(int pluginID, string text)
-        {
-            if (pluginID < 1 || pluginID > plugins.Count) return PARAMETER;
-            Reports.Add(plugins[pluginID - 1].Name + ": " + text);
-            return NONE;
-        }
+        int ReportInfo(int pluginID, string text) => Edit(At(plugins, pluginID - 1), p => Reports.Add(p.Name + ": " + text));
 
         int StartUndoGroup(string name) { openUndoGroup = name; return NONE; }
 

@@ -86,11 +86,7 @@ namespace AfterEffectsHost
         int CanVaryOverTime(IntPtr streamH, out bool canVary) => Read(streamH, (Stream s) => true, out canVary);
 
         int GetNewLayerStream(int pluginID, IntPtr layerH, AEGP_LayerStream which, out IntPtr streamH)
-        {
-            Stream stream = StreamOf(Get<Layer>(layerH), which);
-            streamH = stream == null ? IntPtr.Zero : NewHandle(stream);
-            return stream == null ? PARAMETER : NONE;
-        }
+            => Read(StreamOf(Get<Layer>(layerH), which), NewHandle, out streamH);
 
         int GetEffectNumParamStreams(IntPtr effectH, out int count) => Read(effectH, (Effect e) => e.Params.Count, out count);
 
