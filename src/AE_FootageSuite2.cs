@@ -58,7 +58,7 @@ namespace Adobe.AfterFX
         /// The path comes back through a StringBuilder, which the marshaler fills as a narrow
         /// string. AEGP_GetFootageUnicodePath is the wide-character form.
         /// </summary>
-        public delegate Int32 AEGP_GetFootagePathHandle(IntPtr footageH, Int32 frame_numL, Int32 file_indexL, out StringBuilder file_pathZ);
+        public delegate Int32 AEGP_GetFootagePathHandle(IntPtr footageH, Int32 frame_numL, Int32 file_indexL, StringBuilder file_pathZ);
 
         /// <summary>Identical to AEGP_GetFootagePath() except it returns the file path as a wide character (ie: UNICODE) string.</summary>
         public AEGP_GetFootageUnicodePathHandle AEGP_GetFootageUnicodePath;
@@ -66,7 +66,7 @@ namespace Adobe.AfterFX
         /// buffer_sizeL gives the capacity of the caller's buffer behind file_pathZ, so the host
         /// knows how much it may write.
         /// </summary>
-        public delegate Int32 AEGP_GetFootageUnicodePathHandle(IntPtr footageH, Int32 frame_numL, Int32 file_indexL, Int32 buffer_sizeL, out IntPtr file_pathZ);
+        public delegate Int32 AEGP_GetFootageUnicodePathHandle(IntPtr footageH, Int32 frame_numL, Int32 file_indexL, Int32 buffer_sizeL, IntPtr file_pathZ);
 
         /// <summary>
         /// Slots with no managed signature stay as raw IntPtr so that the later delegate fields

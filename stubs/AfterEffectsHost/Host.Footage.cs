@@ -22,7 +22,6 @@ namespace AfterEffectsHost
             public AEGP_FootageLayerKey Key = new AEGP_FootageLayerKey { layer_idL = -1, layer_indexL = -1, nameAC = "" };
             public bool Solid, Added;
             public AEGP_ColorVal Color;
-            public Dictionary<int, IntPtr> UnicodePaths = new Dictionary<int, IntPtr>();
         }
 
         class FootageItem : Item { public Footage Footage; }
@@ -112,14 +111,16 @@ namespace AfterEffectsHost
 
         string FramePath(IntPtr footageH, int frame) => At(Get<Footage>(footageH)?.Files, frame);
 
-        int GetFootagePath4(IntPtr footageH, int frame, int fileIndex, out StringBuilder path) => Read(FramePath(footageH, frame), f => new StringBuilder(f), out path);
+        int GetFootagePath4(IntPtr footageH, int frame, int fileIndex, StringBuilder path) => Edit(FramePath(footageH, frame), f => path.Append(f));
         int GetFootagePath5(IntPtr footageH, int frame, int fileIndex, out IntPtr pathH) => Read(FramePath(footageH, frame), NewText, out pathH);
 
-        /// <summary>The address of the path as UTF-16 text, which the host keeps as long as the footage.</summary>
-        int GetFootageUnicodePath(IntPtr footageH, int frame, int fileIndex, int bufferSize, out IntPtr path)
+        /// <summary>Writes the path as UTF-16 with a terminator into the caller's buffer of bufferSize characters; A_Err_PARAMETER, nothing written, where it doesn't fit.</summary>
+        int GetFootageUnicodePath(IntPtr footageH, int frame, int fileIndex, int bufferSize, IntPtr path)
         {
-            Dictionary<int, IntPtr> kept = Get<Footage>(footageH)?.UnicodePaths;
-            return Read(FramePath(footageH, frame), f => kept.TryGetValue(frame, out IntPtr p) ? p : kept[frame] = Marshal.StringToHGlobalUni(f), out path);
+            string file = FramePath(footageH, frame);
+            if (file == null || bufferSize < file.Length + 1) return PARAMETER;
+            Marshal.Copy((file + "\0").ToCharArray(), 0, path, file.Length + 1);
+            return NONE;
         }
 
         int GetFootageLayerKey(IntPtr footageH, out AEGP_FootageLayerKey key) => Read(footageH, (Footage f) => f.Key, out key);

@@ -74,10 +74,14 @@ namespace Adobe.AfterFX.Tests
             var options = new AEGP_FileSequenceImportOptions();
             string file = Path.Combine(folder, "notes.txt");
             footage.AEGP_NewFootage(0, file, IntPtr.Zero, ref options, false, IntPtr.Zero, out IntPtr notes);
-            Assert.Equal(NONE, footage.AEGP_GetFootagePath(notes, 0, 0, out StringBuilder path));
-            Assert.Equal(NONE, footage.AEGP_GetFootageUnicodePath(notes, 0, 0, 0, out IntPtr unicode));
+            var path = new StringBuilder(260);
+            Assert.Equal(NONE, footage.AEGP_GetFootagePath(notes, 0, 0, path));
+            IntPtr unicode = Marshal.AllocHGlobal(2 * (file.Length + 1));
+            Assert.Equal(PARAMETER, footage.AEGP_GetFootageUnicodePath(notes, 0, 0, file.Length, unicode));
+            Assert.Equal(NONE, footage.AEGP_GetFootageUnicodePath(notes, 0, 0, file.Length + 1, unicode));
             footage.AEGP_GetFootageLayerKey(notes, out AEGP_FootageLayerKey key);
             Assert.Equal((file, file, -1, -1, ""), (path.ToString(), Marshal.PtrToStringUni(unicode), key.layer_idL, key.layer_indexL, key.nameAC));
+            Marshal.FreeHGlobal(unicode);
             footage.AEGP_AddFootageToProject(notes, IntPtr.Zero, out IntPtr notesItem);
 
             var red = new AEGP_ColorVal { alphaF = 1, redF = 1 };
