@@ -121,7 +121,7 @@ namespace Adobe.AfterFX
         /// <summary>Sets the unicode comment to be associated with an item.
         /// <remarks>The comment is limited to the range of 0-255 bytes in length.</remarks></summary>
         public AEGP_SetItemCommentHandler AEGP_SetItemComment;
-        public delegate Int32 AEGP_SetItemCommentHandler(IntPtr itemH, string commentZ);
+        public delegate Int32 AEGP_SetItemCommentHandler(IntPtr itemH, [MarshalAs(UnmanagedType.LPWStr)] string commentZ);
 
         /// <summary>Gets the project palette label index of an item.</summary>
         public AEGP_GetItemLabelHandler AEGP_GetItemLabel;

@@ -60,10 +60,9 @@ namespace Adobe.AfterFX
     public struct AEGP_KeyframeCollectionItem
     {
         /// <summary>
-        /// The size is 20 bytes, with index taking the last 4. That leaves 16 bytes for
-        /// stream_coll.
+        /// The size is the marshalled size: stream_coll followed by the 4-byte index, padded.
         /// </summary>
-        public const Int32 Size = 20;
+        public static readonly Int32 Size = Marshal.SizeOf(typeof(AEGP_KeyframeCollectionItem));
 
         public AEGP_StreamCollectionItem stream_coll;
         public Int32 index;

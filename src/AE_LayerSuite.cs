@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 
 namespace Adobe.AfterFX
 {
@@ -104,9 +105,10 @@ namespace Adobe.AfterFX
     public struct AEGP_LayerStreamCollectionItem
     {
         /// <summary>
-        /// The size is 12 bytes: an 8-byte handle on 64-bit plus a 4-byte stream value.
+        /// The size is the marshalled size: the handle and the 4-byte stream value, padded to the
+        /// handle's alignment, so 16 bytes on 64-bit and 8 on 32-bit.
         /// </summary>
-        public const Int32 Size = 12;
+        public static readonly Int32 Size = Marshal.SizeOf(typeof(AEGP_LayerStreamCollectionItem));
 
         public IntPtr layerH;
         public AEGP_LayerStream layer_stream;

@@ -5,12 +5,12 @@ using System.Runtime.InteropServices;
 namespace Adobe.AfterFX
 {
 	/// <summary>
-	/// Size 16 is the 4-byte type tag followed by the 12-byte union.
+	/// Size is the marshalled size: the 4-byte type tag followed by the union, padded.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential)]
 	public struct AEGP_StreamCollectionItem
 	{
-		public const int Size = 16;
+		public static readonly int Size = Marshal.SizeOf(typeof(AEGP_StreamCollectionItem));
 
 		public AEGP_StreamCollectionItemType type;
 		public AEGP_StreamCollectionItemUnion u;

@@ -6,12 +6,13 @@ using System.Runtime.InteropServices;
 namespace Adobe.AfterFX
 {
 	/// <summary>
-	/// Size 12 assumes an 8-byte pointer plus a 4-byte index with no trailing padding counted.
+	/// Size is the marshalled size: the pointer and the 4-byte index, padded to the pointer's
+	/// alignment, so 16 bytes on 64-bit and 8 on 32-bit.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential)]
 	public struct AEGP_MaskCollectionItem
 	{
-		public const int Size = 12;
+		public static readonly int Size = Marshal.SizeOf(typeof(AEGP_MaskCollectionItem));
 
 		public IntPtr layerH;
     	public Int32 index;
@@ -21,9 +22,9 @@ namespace Adobe.AfterFX
 	public struct AEGP_MaskStreamCollectionItem
 	{
 		/// <summary>
-		/// Size 16 is the 12-byte mask item plus the 4-byte stream enum.
+		/// Size is the marshalled size: the mask item plus the 4-byte stream enum, padded.
 		/// </summary>
-		public const int Size = 16;
+		public static readonly int Size = Marshal.SizeOf(typeof(AEGP_MaskStreamCollectionItem));
 
 		public AEGP_MaskCollectionItem mask;
 		public AEGP_MaskStream mask_stream;
