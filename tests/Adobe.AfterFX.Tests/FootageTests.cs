@@ -9,7 +9,7 @@ using static Adobe.AfterFX.Tests.Suites;
 
 namespace Adobe.AfterFX.Tests
 {
-    /// <summary>Job 6: footage from files, placeholders and solids.</summary>
+    /// <summary>Footage from files, placeholders and solids.</summary>
     public class FootageTests
     {
         readonly Host host = new Host();

@@ -9,7 +9,7 @@ using static Adobe.AfterFX.Tests.Suites;
 
 namespace Adobe.AfterFX.Tests
 {
-    /// <summary>Jobs 11 to 15: hooks, import modules, utility calls, interface colours and the ANSI table.</summary>
+    /// <summary>Hooks, import modules, utility calls, interface colours and the ANSI table.</summary>
     public class PluginTests
     {
         readonly Host host = new Host();

@@ -7,7 +7,7 @@ using static Adobe.AfterFX.Tests.Suites;
 
 namespace Adobe.AfterFX.Tests
 {
-    /// <summary>Jobs 1 to 5: items, layers, memory, projects and lights.</summary>
+    /// <summary>Items, layers, memory, projects and lights.</summary>
     public class ProjectTests
     {
         readonly Host host = new Host();

@@ -7,7 +7,7 @@ using static Adobe.AfterFX.AEGP_LayerStream;
 
 namespace Adobe.AfterFX.Tests
 {
-    /// <summary>Jobs 7 to 10: streams, keyframes, markers and text.</summary>
+    /// <summary>Streams, keyframes, markers and text.</summary>
     public class StreamTests
     {
         readonly Host host = new Host();
